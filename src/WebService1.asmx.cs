@@ -99,8 +99,7 @@ namespace WebApplication1
                "recipient@company.example", "Hello", dummytext);
             mail.IsBodyHtml = true;
             
-            SmtpClient client = new SmtpClient("smtp.gmail.com", 587);
-            client.UseDefaultCredentials = true;
+            SmtpClient client = new SmtpClient(Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com", 587);
 
             client.Credentials = new NetworkCredential("sender@mail.example",
                 "<SMTP_PASSWORD>");

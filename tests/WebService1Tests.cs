@@ -4,6 +4,7 @@ using Xunit;
 public class WebService1Tests
 {
     static readonly HttpClient client = new HttpClient { BaseAddress = new Uri("http://localhost:8080/") };
+    static readonly string root = Path.Combine(AppContext.BaseDirectory, "../../../..");
 
     static async Task<string> Post(string method, string form = "")
     {
@@ -14,7 +15,7 @@ public class WebService1Tests
 
     static async Task<string> Written(string file, string method, string form = "")
     {
-        file = Path.Combine(AppContext.BaseDirectory, "../../../../src", file);
+        file = Path.Combine(root, "src", file);
         File.Delete(file);
         await Post(method, form);
         return File.ReadAllText(file);
@@ -38,4 +39,15 @@ public class WebService1Tests
     [Fact]
     public async Task CreateCSVWritesOneLine() =>
         Assert.Equal("x,y z,3\n", await Written("C:\\temp\\test.csv", "CreateCSV", "a=x&b=y+z&c=3"));
+
+    [Fact]
+    public async Task SendEmailReachesTheStandIn()
+    {
+        var log = Path.Combine(root, "stubs/mail.log");
+        var before = File.ReadAllText(log).Length;
+        await Post("SendEmail");
+        var mail = File.ReadAllText(log).Substring(before);
+        Assert.Contains("To: recipient@company.example", mail);
+        Assert.Contains("Subject: Hello", mail);
+    }
 }
