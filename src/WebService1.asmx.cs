@@ -88,7 +88,7 @@ namespace WebApplication1
         {
 
 
-            string dummytext = "<" + "p" + ">Header</p>" + "Guten Tag,\n" +
+            string dummytext = "<p>Header</p>" + "Guten Tag,\n" +
                 "leider konnten wir Sie telefonisch nicht erreichen...\n\n" +
                 "Im Anhang erhalten Sie bereits vorab eine Übersicht über die " +
                 "Leistungen unseres Unternehmens....\n\nWir freuen uns auf Ihre Rückmeldung. \n\n" +
