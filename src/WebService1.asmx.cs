@@ -26,8 +26,13 @@ namespace WebApplication1
 
         public void WriteToCSV(string a,string b, string c)
         {
-            string line = a + "," + b + "," +c;
+            string line = Field(a) + "," + Field(b) + "," + Field(c);
             sb.AppendLine(line);
+        }
+
+        static string Field(string s)
+        {
+            return s == null || s.IndexOfAny(",\"\r\n".ToCharArray()) < 0 ? s : "\"" + s.Replace("\"", "\"\"") + "\"";
         }
 
         public void SaveCSV()
@@ -96,7 +101,7 @@ namespace WebApplication1
 
 
             MailMessage mail = new MailMessage("sender@mail.example",
-               "recipient@company.example", "Hello", dummytext);
+               "recipient@company.example", "Hello", dummytext.Replace("\n", "<br>"));
             mail.IsBodyHtml = true;
             
             SmtpClient client = new SmtpClient(Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com", 587);
@@ -111,7 +116,7 @@ namespace WebApplication1
             client.EnableSsl = true;// make ssl true
 
 
-            client.Send(mail);
+            using (mail) using (client) client.Send(mail);
 
             Console.WriteLine("Email Sended Successfully");
         }

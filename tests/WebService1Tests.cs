@@ -38,7 +38,7 @@ public class WebService1Tests
 
     [Fact]
     public async Task CreateCSVWritesOneLine() =>
-        Assert.Equal("x,y z,3\n", await Written("C:\\temp\\test.csv", "CreateCSV", "a=x&b=y+z&c=3"));
+        Assert.Equal("x,\"y \"\"z\"\",\",3\n", await Written("C:\\temp\\test.csv", "CreateCSV", "a=x&b=y+%22z%22,&c=3"));
 
     [Fact]
     public async Task SendEmailReachesTheStandIn()
